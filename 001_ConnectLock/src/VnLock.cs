@@ -1,0 +1,10 @@
+namespace ConnectLock
+{
+    /// <summary>
+    /// Empty class with no members.
+    /// </summary>
+    public class VnLock
+    {
+
+    }
+}
