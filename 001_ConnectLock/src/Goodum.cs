@@ -250,7 +250,7 @@ namespace ConnectLock
             {
                 StringBuilder card_snr = new StringBuilder();
                 int iret = TP_CancelCard(card_snr);
-                retCardInfo.Result = true;
+                retCardInfo.Result = (iret == 1 ? true : false);
                 retCardInfo.Message = (iret == 1 ? "Xóa thẻ thành công!" : "Xóa thẻ thất bại!") + CheckErr(iret);
                 retCardInfo.CardNo_SendToWeb = GetCardNo(retCardInfo.CardSerialNumber, retCardInfo.RoomName);
 

@@ -100,9 +100,7 @@ namespace ConnectLock
             else
             {
                 result.Result = false;
-                // On failure i is still 0, so the message always shows 0 and not the native
-                // result.
-                result.Message = string.Format("Không lấy được ID khách sạn (result: {0})", i);
+                result.Message = string.Format("Không lấy được ID khách sạn (result: {0})", res);
             }
             return result;
 
@@ -291,8 +289,7 @@ namespace ConnectLock
             string strid = "";
             byte[] pcarddata = new byte[128];
             byte[] plocno = new byte[128];
-            // Erase writes into plocno; pcarddata is never passed to the native call, so the Data
-            // string is built from an untouched zero buffer.
+            // Erase writes what the card held into plocno, which the Data string is built from.
             res = CardEraseA(IdKhachSan, plocno);
             // Fixed 400 ms pause after the erase, before the beep and result.
             System.Threading.Thread.Sleep(400);
@@ -302,7 +299,7 @@ namespace ConnectLock
                 i = 0;
                 for (i = 0; i < 38; i++)
                 {
-                    strid = strid + ((char)pcarddata[i]).ToString();
+                    strid = strid + ((char)plocno[i]).ToString();
                 }
                 result.Result = true;
                 result.Data = strid;

@@ -1,5 +1,6 @@
 using System;
 using System.Text;
+using System.Configuration;
 using System.Net;
 using System.Net.Mail;
 using System.Web.Script.Serialization;
@@ -106,8 +107,9 @@ namespace ConnectLock
 
             SmtpClient smtpClient = new SmtpClient();
             smtpClient.Credentials = new System.Net.NetworkCredential(_EmailConfig.FromMail, _EmailConfig.Password);
-            smtpClient.Port = 587;
-            smtpClient.Host = "smtp.gmail.com";
+            // The calling program's appSettings may point the mail at another server.
+            smtpClient.Port = int.Parse(ConfigurationManager.AppSettings["SmtpPort"] ?? "587");
+            smtpClient.Host = ConfigurationManager.AppSettings["SmtpHost"] ?? "smtp.gmail.com";
             smtpClient.EnableSsl = true;
             try
             {

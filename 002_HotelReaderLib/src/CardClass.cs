@@ -56,5 +56,7 @@ namespace HotelReaderLib {
         [DispId(37)]
         [MethodImpl(MethodImplOptions.InternalCall)]
         public virtual extern void UpdateCard();
+        
+        public virtual extern event _ICardEvents_ReadProgressEventHandler ReadProgress;
     }
 }

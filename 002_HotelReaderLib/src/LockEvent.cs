@@ -1,0 +1,13 @@
+namespace HotelReaderLib {
+    using System.Runtime.InteropServices;
+    
+    
+    /// <summary>
+    /// Coclass interface: `new LockEvent()` creates LockEventClass through the COM server.
+    /// </summary>
+    [ComImport()]
+    [Guid("6090AD0A-3B87-4FCE-B3F0-04C8EF23A512")]
+    [CoClass(typeof(LockEventClass))]
+    public interface LockEvent : ILockEvent {
+    }
+}
