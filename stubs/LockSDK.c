@@ -13,7 +13,6 @@
 #define ERROR_INPUT -8
 
 static const char card_snr_of_card[] = "5A3C9E21";
-static short lock_type;
 static struct {
     int written;
     char room_no[64];
@@ -31,7 +30,6 @@ int TP_Configuration(short LockType)
 {
     if (LockType != 4 && LockType != 5)
         return ERROR_INPUT;
-    lock_type = LockType;
     return SUCCESS;
 }
 

@@ -15,7 +15,7 @@
 static struct {
     int written;
     int coid;
-    unsigned char cardno, dai, llock;
+    unsigned char cardno, llock;
     char room[7];
     char checkin[13];
     char end_date[11];
@@ -63,7 +63,6 @@ int WriteGuestCardA(int dlscoid, unsigned char cardno, unsigned char dai, unsign
     time_t now = time(NULL);
     card.coid = dlscoid;
     card.cardno = cardno;
-    card.dai = dai;
     card.llock = llock;
     memcpy(card.room, RoomNo, 6);
     card.room[6] = '\0';
