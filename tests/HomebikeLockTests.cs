@@ -33,13 +33,15 @@ namespace Tests
         public void WriteCard_ThenReadCard_GivesRoomTimesAndCardId()
         {
             InitWithRoom();
+            HomebikeLock.NgayGhiThe = DateTime.Now.AddMinutes(-1);
             HomebikeLock.CardNo = 7;
 
             CardInfo written = HomebikeLock.WriteCard("305", new DateTime(2024, 12, 31, 12, 0, 0));
             Assert.True(written.Result, written.Message);
             Assert.Equal(32, written.Data.Length);
             Assert.Equal("2412311200", written.Data.Substring(6, 10));
-            Assert.Equal("07", written.Data.Substring(16, 2));
+            // The first card of a new minute is numbered 0, not with the last minute's number.
+            Assert.Equal("00", written.Data.Substring(16, 2));
 
             CardInfo read = HomebikeLock.ReadCard();
             Assert.True(read.Result, read.Message);

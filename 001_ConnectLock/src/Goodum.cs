@@ -347,8 +347,8 @@ namespace ConnectLock
                 // Writing under HKEY_LOCAL_MACHINE usually needs elevated rights. Any failure is
                 // swallowed, so callers cannot tell whether the value was saved.
                 RegistryKey rk = Registry.LocalMachine;
-                RegistryKey sk1 = rk.CreateSubKey("Software\\BrateRelLock");
-                sk1?.SetValue(keyName, value);
+                using (RegistryKey sk1 = rk.CreateSubKey("Software\\BrateRelLock"))
+                    sk1?.SetValue(keyName, value);
             }
             catch
             {
@@ -361,9 +361,9 @@ namespace ConnectLock
             try
             {
                 RegistryKey rk = Registry.LocalMachine;
-                RegistryKey sk1 = rk.OpenSubKey(path);
+                using (RegistryKey sk1 = rk.OpenSubKey(path))
                 // A missing key, a missing value or a non-integer value all yield 0.
-                return int.Parse(sk1.GetValue(kyname).ToString());
+                    return int.Parse(sk1.GetValue(kyname).ToString());
             }
             catch
             {
@@ -376,9 +376,9 @@ namespace ConnectLock
             try
             {
                 RegistryKey rk = Registry.LocalMachine;
-                RegistryKey sk1 = rk.OpenSubKey(path);
+                using (RegistryKey sk1 = rk.OpenSubKey(path))
                 // A missing key or value yields an empty string.
-                return sk1.GetValue(kyname).ToString();
+                    return sk1.GetValue(kyname).ToString();
             }
             catch
             {

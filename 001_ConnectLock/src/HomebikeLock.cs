@@ -227,11 +227,11 @@ namespace ConnectLock
             }
 
 
-            // The number is taken before NextCard moves the counter, so this card uses the current
-            // value and the next write gets the following one.
-            byte bcardno = Convert.ToByte(CardNo);
             // The counter advances even if the write below fails.
             NextCard(DateTime.Now); //Cap nhat lai thoi gian ghi the va the so
+            // The number is taken after NextCard, so a write at a new minute gets 0 and not the
+            // previous minute's value.
+            byte bcardno = Convert.ToByte(CardNo);
 
             byte bdai = Convert.ToByte(0);
             byte block = Convert.ToByte(1);

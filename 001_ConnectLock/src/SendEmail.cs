@@ -127,6 +127,11 @@ namespace ConnectLock
                 }
                 return errorMessage;
             }
+            finally
+            {
+                smtpClient.Dispose();
+                mail.Dispose();
+            }
         }
     }
 
