@@ -361,8 +361,8 @@ namespace ConnectLock
             try
             {
                 RegistryKey rk = Registry.LocalMachine;
-                using (RegistryKey sk1 = rk.OpenSubKey(path))
                 // A missing key, a missing value or a non-integer value all yield 0.
+                using (RegistryKey sk1 = rk.OpenSubKey(path))
                     return int.Parse(sk1.GetValue(kyname).ToString());
             }
             catch
@@ -376,8 +376,8 @@ namespace ConnectLock
             try
             {
                 RegistryKey rk = Registry.LocalMachine;
-                using (RegistryKey sk1 = rk.OpenSubKey(path))
                 // A missing key or value yields an empty string.
+                using (RegistryKey sk1 = rk.OpenSubKey(path))
                     return sk1.GetValue(kyname).ToString();
             }
             catch
