@@ -87,7 +87,7 @@ namespace ConnectLock
                 // The first six bytes are read as hex text characters.
                 for (i = 0; i < 6; i++)
                     strhex = strhex + ((char)pdlscoid[i]).ToString();
-                result.Data = strhex + "";
+                result.Data = strhex;
                 // Only the last four hex digits are reduced modulo 16383; the first two are
                 // multiplied by 65536 and added unreduced. Example: "01000A" gives 1 * 65536 + 10
                 // = 65546.
@@ -125,35 +125,29 @@ namespace ConnectLock
             // The guest name and raw dump are built before the result is checked, so on failure
             // they hold whatever the buffers contained.
             res = GetGuestCardinfoA(IdKhachSan, pcarddata, plockno);
-            i = 0;
             for (i = 0; i < 40; i++)
             {
                 GuestName = GuestName + ((char)pcarddata[i]).ToString();
             }
 
-            string s = "";
-            i = 0;
+            string strLockNo = "";
             for (i = 0; i < 40; i++)
             {
-                s = s + ((char)plockno[i]).ToString();
+                strLockNo = strLockNo + ((char)plockno[i]).ToString();
             }
             // Fixed layout of the lock buffer: room 0-5, check-in 6-17, check-out 18-29, lock flag
             // at 30, card ID 32-39; byte 31 is skipped.
             if (res == 0)
             {
-                i = 0;
                 for (i = 0; i < 6; i++)
                     RoomNo = RoomNo + ((char)plockno[i]).ToString();
-                i = 6;
                 for (i = 6; i < 18; i++)
                     CheckIn = CheckIn + ((char)plockno[i]).ToString();
-                i = 18;
                 for (i = 18; i < 30; i++)
                     CheckOut = CheckOut + ((char)plockno[i]).ToString();
-                i = 32;
                 for (i = 32; i < 40; i++)
                     CardID = CardID + ((char)plockno[i]).ToString();
-                ULock = "" + ((char)plockno[30]).ToString();
+                ULock = ((char)plockno[30]).ToString();
 
                 result = new CardInfo()
                 {
@@ -164,7 +158,7 @@ namespace ConnectLock
                     ULock = ULock,
                     Data = GuestName,
                     Result = true,
-                    Message = "Đọc thẻ thành công. " + s.ToString()
+                    Message = "Đọc thẻ thành công. " + strLockNo
                 };
             }
             else if (res == 1)
@@ -240,9 +234,8 @@ namespace ConnectLock
 
             // Ten characters, yyMMddHHmm; e.g. 31 Dec 2024 at 12:00 gives "2412311200", matching
             // the ten-slot chEndDate.
-            string stenphong = endDate.ToString("yyMMdd") + endDate.ToString("HHmm");
+            string strEndDate = endDate.ToString("yyMMdd") + endDate.ToString("HHmm");
             byte[] pcarddata = new byte[128];
-            byte[] plocno = new byte[128];
             char[] chBiRmNo = new char[6];
             char[] chEndDate = new char[10];
             int iRes;
@@ -253,7 +246,7 @@ namespace ConnectLock
             }
             for (i = 0; i < 10; i++)
             {
-                chEndDate[i] = Convert.ToChar(stenphong.Substring(i, 1));
+                chEndDate[i] = Convert.ToChar(strEndDate.Substring(i, 1));
             }
             iRes = WriteGuestCardA(IdKhachSan, bcardno, bdai, block, chEndDate, chBiRmNo, pcarddata);
             if (iRes == 0)
@@ -263,7 +256,7 @@ namespace ConnectLock
                 {
                     strCardID = strCardID + ((char)pcarddata[i]).ToString();
                 }
-                result.Data = strCardID + "";
+                result.Data = strCardID;
                 // The card number is taken from characters 18 to 25 of the returned 32-character
                 // string.
                 result.CardNo = result.Data.Substring(18, 8);
@@ -287,7 +280,6 @@ namespace ConnectLock
 
             int i, res;
             string strid = "";
-            byte[] pcarddata = new byte[128];
             byte[] plocno = new byte[128];
             // Erase writes what the card held into plocno, which the Data string is built from.
             res = CardEraseA(IdKhachSan, plocno);
@@ -296,7 +288,6 @@ namespace ConnectLock
             if (res == 0)
             {
                 HomebikeLock.Buzzer(50);
-                i = 0;
                 for (i = 0; i < 38; i++)
                 {
                     strid = strid + ((char)plocno[i]).ToString();
