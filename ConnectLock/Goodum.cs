@@ -201,9 +201,6 @@ namespace ConnectLock
                     }
 
 
-                    string dCheckIn = checkin;
-                    string dCheckOut = checkout;
-
                     // The flags are distinct bits, so adding them equals OR-ing them; all three
                     // options with thayTheCu false give 0x01 + 0x08 + 0x80 = 0x89.
                     Int16 iflags = 0;
@@ -214,13 +211,13 @@ namespace ConnectLock
                     if (kiemTraThoiGian)
                         iflags += 0x80;//thẻ kiểm tra thời gian
 
-                    int iret = TP_MakeGuestCardEx(cardSerialNumber, RoomName, dCheckIn, dCheckOut, iflags);
+                    int iret = TP_MakeGuestCardEx(cardSerialNumber, RoomName, checkin, checkout, iflags);
 
                     retCardInfo.RoomName = RoomName;
                     retCardInfo.CardSerialNumber = cardSerialNumber.ToString();
 
 
-                    retCardInfo.Result = (iret == 1 ? true : false);
+                    retCardInfo.Result = iret == 1;
                     retCardInfo.Message = (iret == 1 ? "Tạo thẻ thành công!" : "Tạo thẻ không thành công!");
                     // The code name is appended directly, e.g. "Tạo thẻ thành công!SUCCESS".
                     retCardInfo.Message += CheckErr(iret);
@@ -250,7 +247,7 @@ namespace ConnectLock
             {
                 StringBuilder card_snr = new StringBuilder();
                 int iret = TP_CancelCard(card_snr);
-                retCardInfo.Result = (iret == 1 ? true : false);
+                retCardInfo.Result = iret == 1;
                 retCardInfo.Message = (iret == 1 ? "Xóa thẻ thành công!" : "Xóa thẻ thất bại!") + CheckErr(iret);
                 retCardInfo.CardNo_SendToWeb = GetCardNo(retCardInfo.CardSerialNumber, retCardInfo.RoomName);
 
@@ -280,32 +277,32 @@ namespace ConnectLock
 
             try
             {
-                // This local shadows the static LockType, which changes below only after the
-                // library accepts the value. If both types are chosen, 4 wins because it is
-                // checked last; if neither is chosen, 0 is sent.
-                Int16 LockType = 0;
+                // The static LockType changes below only after the library accepts the value. If
+                // both types are chosen, 4 wins because it is checked last; if neither is chosen,
+                // 0 is sent.
+                Int16 lockType = 0;
                 if (card_5RF50)
                 {
-                    LockType = 5;
+                    lockType = 5;
                 }
                 if (card_4RF57)
                 {
-                    LockType = 4;
+                    lockType = 4;
                 }
-                int iret = TP_Configuration(LockType);
+                int iret = TP_Configuration(lockType);
                 if (iret == 1)
                 {
                     // A failed configuration leaves the previous type in memory and in the
                     // registry.
-                    ConnectLock.Goodum.LockType = LockType;
-                    Savereg("LockType", LockType.ToString());
+                    LockType = lockType;
+                    Savereg("LockType", lockType.ToString());
                     retCardInfo.Result = true;
                     retCardInfo.Message = "Thành công.";
 
                 }
                 // On success the message reads "Thành công.SUCCESS"; on failure it holds only the
                 // code name.
-                retCardInfo.Message += Goodum.CheckErr(iret);
+                retCardInfo.Message += CheckErr(iret);
             }
             catch (Exception ex)
             {
@@ -356,14 +353,14 @@ namespace ConnectLock
             }
         }
 
-        public static int Readreg(string path, string kyname)
+        public static int Readreg(string path, string keyName)
         {
             try
             {
                 RegistryKey rk = Registry.LocalMachine;
                 // A missing key, a missing value or a non-integer value all yield 0.
                 using (RegistryKey sk1 = rk.OpenSubKey(path))
-                    return int.Parse(sk1.GetValue(kyname).ToString());
+                    return int.Parse(sk1.GetValue(keyName).ToString());
             }
             catch
             {
@@ -371,14 +368,14 @@ namespace ConnectLock
             }
         }
 
-        public static string ReadregPath(string path, string kyname)
+        public static string ReadregPath(string path, string keyName)
         {
             try
             {
                 RegistryKey rk = Registry.LocalMachine;
                 // A missing key or value yields an empty string.
                 using (RegistryKey sk1 = rk.OpenSubKey(path))
-                    return sk1.GetValue(kyname).ToString();
+                    return sk1.GetValue(keyName).ToString();
             }
             catch
             {
