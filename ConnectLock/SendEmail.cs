@@ -48,7 +48,7 @@ namespace ConnectLock
                 return false;
             }
         }
-        public static bool Save(string fromMail, string passsword, string toMail, string writeSubject, string writeBody, bool writeSendEmail)
+        public static bool Save(string fromMail, string password, string toMail, string writeSubject, string writeBody, bool writeSendEmail)
         {
             try
             {
@@ -57,7 +57,7 @@ namespace ConnectLock
                 {
                     FromMail = fromMail,
                     ToMail = toMail,
-                    Password = passsword,
+                    Password = password,
                     WriteCard_Body = writeBody,
                     WriteCard_Subject = writeSubject,
                     WriteCard_SendEmail = writeSendEmail
