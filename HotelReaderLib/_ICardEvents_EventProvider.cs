@@ -6,9 +6,8 @@ namespace HotelReaderLib {
     
     
     /// <summary>
-    ///_ICardEvents_EventProvider
-    /// ICardEvents
-    ///</summary>
+    /// Connects ReadProgress handlers to the reader's _ICardEvents connection point.
+    /// </summary>
     internal sealed partial class _ICardEvents_EventProvider : _ICardEvents_Event, System.IDisposable
     {
         
@@ -25,9 +24,9 @@ namespace HotelReaderLib {
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint pPoint = null;
-            System.Guid tmp = new System.Guid(new byte[] { 19, 149, 141, 199, 42, 211, 20, 73, 159, 68, 248, 174, 69, 70, 124, 179 });
-            this.m_ConnectionPointContainer.FindConnectionPoint(ref tmp, out pPoint);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(pPoint));
+            System.Guid eventsIid = new System.Guid(new byte[] { 19, 149, 141, 199, 42, 211, 20, 73, 159, 68, 248, 174, 69, 70, 124, 179 });
+            this.m_ConnectionPointContainer.FindConnectionPoint(ref eventsIid, out pPoint);
+            this.m_ConnectionPoint = pPoint;
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
         
